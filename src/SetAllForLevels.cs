@@ -1,0 +1,95 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Sets checkpoint count and activates the opponents for the stored level, and later starts their
+/// path movement.
+/// </summary>
+public class SetAllForLevels : MonoBehaviour {
+    public GameObject[] allPlayerVehicles;
+    public GameObject[] allOpponentVehicles;
+    public GamePlayUIController gpuicScript;
+    int lvlNo,vehicleNo;
+     
+    // Use this for initialization
+    void Start () {
+        Starter();
+	}
+
+    public void Starter()
+    {
+        lvlNo = PlayerPrefs.GetInt("LevelNo");
+        vehicleNo = PlayerPrefs.GetInt("VehicleNo");
+        SetterForAll();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        lvlNo = PlayerPrefs.GetInt("LevelNo");
+        vehicleNo = PlayerPrefs.GetInt("VehicleNo");
+    }
+
+    public void SetterForAll()
+    {
+        lvlNo = PlayerPrefs.GetInt("LevelNo");
+        Debug.Log("from setter lvl is " + lvlNo);
+        if (lvlNo == 1)
+        {
+            GamePlayUIController.totalCheckPoints = 1;
+            SetVehiclesStartPos(2);
+        }
+        if(lvlNo == 2)
+        {
+            GamePlayUIController.totalCheckPoints = 2;
+            SetVehiclesStartPos(3);
+        }
+        if (lvlNo == 3)
+        {
+            GamePlayUIController.totalCheckPoints = 3;
+            SetVehiclesStartPos(3);
+        }
+        if (lvlNo == 4)
+        {
+            GamePlayUIController.totalCheckPoints = 3;
+            SetVehiclesStartPos(4);
+        }
+        if (lvlNo == 5)
+        {
+            GamePlayUIController.totalCheckPoints =4;
+            SetVehiclesStartPos(5);
+        }
+    }
+    /// <summary>
+    /// Hides all opponents, then shows the first noOfTrucks; the count must not exceed
+    /// allOpponentVehicles.Length.
+    /// </summary>
+    void SetVehiclesStartPos(int noOfTrucks)
+    {
+        for (int i =0;i< allOpponentVehicles.Length; i++)
+        {
+            allOpponentVehicles[i].gameObject.SetActive(false);
+        }
+        for (int i = 0; i < noOfTrucks; i++)
+        {
+            allOpponentVehicles[i].gameObject.SetActive(true);
+        }
+    }
+    public void HoMoveOn()
+    {
+        StartCoroutine(HoHo());
+    }
+    /// <summary>
+    /// The 1.5 s delay comes before laps and paths are set and hoMove is enabled on every opponent,
+    /// inactive ones included.
+    /// </summary>
+    IEnumerator HoHo()
+    {
+        yield return new WaitForSeconds(1.5f);
+        GameObject.FindWithTag("GameController2").transform.GetComponent<SpeedSetter>().Starter();
+        for (int i = 0; i < allOpponentVehicles.Length; i++)
+        {
+            allOpponentVehicles[i].transform.GetComponent<hoMove>().enabled = true;
+        }
+    }
+}
