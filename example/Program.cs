@@ -59,7 +59,10 @@ public static class Program
                 case "show": Show(); return;
                 default: Console.WriteLine("unknown command: " + line); return;
             }
+            int loads = PlayerLoop.loadCount;
             PlayerLoop.Frame();
+            // A scene loaded at the end of that frame gets its first frame too, so it has started.
+            if (PlayerLoop.loadCount != loads) PlayerLoop.Frame();
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException || e is FormatException)
         {

@@ -30,6 +30,8 @@ namespace UnityEngine
 
         public const float frameTime = 0.02f;
         public static bool quitRequested;
+        /// <summary>Stand-in only: how many scene loads have happened, for the host.</summary>
+        public static int loadCount;
         /// <summary>Exceptions thrown by scripts, printed as Unity's console does.</summary>
         public static readonly List<Exception> errors = new List<Exception>();
 
@@ -60,6 +62,7 @@ namespace UnityEngine
         public static void Load(string name)
         {
             pendingLoad = -1;
+            loadCount++;
             foreach (GameObject go in objects.ToArray())
                 if (!go.transform.root.gameObject.keep) Kill(go);
             Application.loadedLevel = SceneIndex(name);

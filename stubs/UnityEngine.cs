@@ -11,10 +11,11 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
+        internal virtual bool gone => destroyed;
         public virtual string name { get; set; }
 
         /// <summary>False when null or destroyed, as Unity's objects are.</summary>
-        public static implicit operator bool(Object o) => o != null && !o.destroyed;
+        public static implicit operator bool(Object o) => o != null && !o.gone;
 
         public static void Destroy(Object o) => PlayerLoop.MarkForDestroy(o);
 
@@ -75,6 +76,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+        internal override bool gone => destroyed || gameObject.destroyed;
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
