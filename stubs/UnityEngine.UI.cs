@@ -17,8 +17,5 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Slider : MonoBehaviour
-    {
-        public float value;
-    }
+    public class Slider : MonoBehaviour { }
 }

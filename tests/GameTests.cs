@@ -296,7 +296,7 @@ public class GameTests
         Find("Rival1").transform.eulerAngles = new Vector3(10, 0, 0);
         Run("hit Rival1 Kart");
         Assert.Equal(0.85f, Fill("Rival1Health"), 3);
-        Run("hit Rival1 Kart");
+        Run("tap OnButtonPause", "wait 1", "hit Rival1 Kart", "tap OnButtonResumeLevel");
         Assert.Equal(0.85f, Fill("Rival1Health"), 3);
         Run("wait 0.3");
         Assert.Equal(0, Find("Rival1").transform.eulerAngles.x);
@@ -426,6 +426,7 @@ public class GameTests
     public void RankingRules()
     {
         Race(1, 2);
+        Run("wait 1.5");
         LapManager kart = Find("Kart").GetComponent<LapManager>(), rival = Find("Rival1").GetComponent<LapManager>();
         LapManager[] both = { kart, rival };
         kart.CurrentLap = 1;
@@ -436,5 +437,14 @@ public class GameTests
         rival.CurrentWaypointnumber = kart.CurrentWaypointnumber;
         rival.transform.position = kart.transform.position;
         Assert.Equal(new[] { 2, 2 }, both.Select(l => l.CompareDistanceToOthers(both)));
+
+        // The kart reaches the line of its last lap while a rival is a lap ahead: no win.
+        rival.CurrentLap = 1;
+        kart.CurrentWaypointnumber = 5;
+        kart.transform.position = At("Waypoint6");
+        Run("wait 0.02");
+        Assert.Equal(1, kart.CurrentLap);
+        Assert.True(Active("FailPanel"));
+        Assert.False(Active("WinPanel"));
     }
 }
