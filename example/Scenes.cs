@@ -42,7 +42,7 @@ public static class Scenes
         menu.btnPressed = new AudioClip();
         var bus = Make("ShowcaseBus");
         bus.AddComponent<BusRotator>();
-        var orbit = Make("MenuCamera", x: 0, z: -10).AddComponent<livemenuscript>();
+        var orbit = Make("MenuCamera", z: -10).AddComponent<livemenuscript>();
         orbit.target = bus;
         orbit.translateX = 0.1f;
         orbit.y = 1;
@@ -114,7 +114,7 @@ public static class Scenes
         gpui.miniMapObjs = Make("MiniMap", hud.transform, active: false);
 
         var panels = Make("AllPanels", hud.transform);
-        var pause = Make("PausePanel", panels.transform, active: false);
+        Make("PausePanel", panels.transform, active: false);
         var fail = Make("FailPanel", panels.transform, active: false);
         var win = Make("WinPanel", panels.transform, active: false);
         var reward = Make("RewardPanel", panels.transform, active: false);

@@ -32,14 +32,12 @@ namespace UnityEngine
         public static bool quitRequested;
         /// <summary>Stand-in only: how many scene loads have happened, for the host.</summary>
         public static int loadCount;
-        /// <summary>Exceptions thrown by scripts, printed as Unity's console does.</summary>
-        public static readonly List<Exception> errors = new List<Exception>();
 
         /// <summary>Clears objects, scenes, routines, prefs, input and time.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects) go.destroyed = true;
-            objects.Clear(); scenes.Clear(); routines.Clear(); toDestroy.Clear(); errors.Clear();
+            objects.Clear(); scenes.Clear(); routines.Clear(); toDestroy.Clear();
             pendingLoad = -1; frameCount = 0; quitRequested = false;
             PlayerPrefs.DeleteAll();
             Input.down.Clear(); Input.up.Clear(); Input.mouseHeld = false;
@@ -121,9 +119,12 @@ namespace UnityEngine
         /// <summary>A and B collide: each is told of the other, with one contact point.</summary>
         public static void Collide(GameObject a, GameObject b)
         {
-            Tell(a, "OnCollisionEnter", new Collision { collider = b.GetComponent<Collider>(), contacts = new[] { new ContactPoint { point = b.transform.position } } });
-            Tell(b, "OnCollisionEnter", new Collision { collider = a.GetComponent<Collider>(), contacts = new[] { new ContactPoint { point = a.transform.position } } });
+            Tell(a, "OnCollisionEnter", With(b));
+            Tell(b, "OnCollisionEnter", With(a));
         }
+
+        static Collision With(GameObject other) =>
+            new Collision { collider = other.GetComponent<Collider>(), contacts = new[] { new ContactPoint { point = other.transform.position } } };
 
         static void Tell(GameObject go, string message, object arg)
         {
@@ -143,11 +144,8 @@ namespace UnityEngine
                     if (go.activeInHierarchy && b.enabled && !b.destroyed) yield return b;
         }
 
-        static void Report(Exception e)
-        {
-            errors.Add(e);
-            Console.WriteLine(e.GetType().Name + ": " + e.Message);
-        }
+        /// <summary>Prints a script's exception, as Unity's console does.</summary>
+        static void Report(Exception e) => Console.WriteLine(e.GetType().Name + ": " + e.Message);
 
         internal static void AwakeNow(Component c)
         {
