@@ -76,10 +76,10 @@ public class EnemyBusHealth : MonoBehaviour
     {
         health = health - damage;
         healthBar.fillAmount = (float)health / (float)maxHealth;
-        if (health <= 0)
+        if (health <= 0 && health + damage > 0)
         {
-            // Stops the route movement, then after two seconds drops the vehicle with gravity and
-            // adds 100 cash.
+            // On the hit that empties the health: stops the route movement, then after two seconds
+            // drops the vehicle with gravity and adds 100 cash.
             transform.GetComponent<hoMove>().StopAllCoroutines();
             StartCoroutine(WWWait());
         }

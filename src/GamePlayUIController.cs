@@ -263,6 +263,7 @@ public class GamePlayUIController : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot(btnPress);
         Time.timeScale = 1;
         Application.LoadLevel("MainMenu");
+        AllsStaticZero();
     }
 
     public void OnBtnOk()
@@ -311,6 +312,7 @@ public class GamePlayUIController : MonoBehaviour
         if ((lvlNo == 5))
         {
             Application.LoadLevel("LevelSelection");
+            AllsStaticZero();
         }
         else
         {
@@ -374,6 +376,8 @@ public class GamePlayUIController : MonoBehaviour
         HurdleDetection.health = 100;        
         checkPoints = 0;
         totalCheckPoints = 0;
+        isTime = false;
+        isStart = false;
     }
     public void ShowControls()
     {

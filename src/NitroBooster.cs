@@ -23,9 +23,8 @@ public class NitroBooster : MonoBehaviour
         if (col.gameObject.tag == "PKart")
         {
             col.transform.GetComponent<VehicleControl>()._40percentOnNitroBooster();
-            GetComponent<AudioSource>().PlayOneShot(nitroUp);
-            // Disabling the object also stops its AudioSource, which can cut the pickup sound
-            // short.
+            // Played from a temporary source, since disabling this object stops its own.
+            AudioSource.PlayClipAtPoint(nitroUp, transform.position);
             this.gameObject.SetActive(false);
         }
     }

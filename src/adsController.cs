@@ -19,9 +19,9 @@ public class adsController : MonoBehaviour, IInterstitialAdListener, IBannerAdLi
     {
         // A previous instance from an earlier scene is destroyed so this one, with callbacks
         // already bound to it, becomes the only one.
-        if (FindObjectOfType<adsController>() && FindObjectOfType<adsController>() != this)
+        if (instance && instance != this)
         {
-            Destroy(FindObjectOfType<adsController>().gameObject);
+            Destroy(instance.gameObject);
         }
         // Kept across scene loads so the static instance stays valid for later scenes.
         DontDestroyOnLoad(this);

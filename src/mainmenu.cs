@@ -51,9 +51,7 @@ public class mainmenu : MonoBehaviour {
     }
     public void OnBtnFeedBack()
     {
-        // Subject and body are not URL-escaped, so the spaces in the subject go into the mailto
-        // link as they are.
-        Application.OpenURL("mailto:" + EMAIL_ID + "?subject=" + EMAIL_SUBJECT + "&body=" + body);
+        Application.OpenURL("mailto:" + EMAIL_ID + "?subject=" + System.Uri.EscapeDataString(EMAIL_SUBJECT) + "&body=" + System.Uri.EscapeDataString(body));
     }
     public void OnBtnYes()
     {

@@ -256,6 +256,7 @@ namespace UnityEngine
     {
         public bool mute;
         public void PlayOneShot(AudioClip clip) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
     public struct ContactPoint

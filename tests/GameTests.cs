@@ -61,7 +61,7 @@ public class GameTests
 
         Run("tap OnBtnMoreApps", "tap OnBtnFeedBack");
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=ExampleStudio", log.ToString());
-        Assert.Contains("OpenURL mailto:feedback@studio.example?subject=Kids Police Car Racing&body=", log.ToString());
+        Assert.Contains("OpenURL mailto:feedback@studio.example?subject=Kids%20Police%20Car%20Racing&body=", log.ToString());
 
         Run("key Escape");
         Assert.True(Active("ExitPanel"));
@@ -249,7 +249,7 @@ public class GameTests
         Assert.False(Active("WinPanel"));
         Assert.Equal("The rival has reached the finish line before you. \n Better luck next time", Text("FailText"));
         Assert.Equal(3, PlayerPrefs.GetInt("LevelOpen"));
-        Assert.Equal(0, PlayerPrefs.GetInt("TotalCash"));
+        Assert.Equal(200, PlayerPrefs.GetInt("TotalCash"));
 
         Run("tap OnButtonRestartLevel", "wait 6.5", "tap OnButtonPlay");
         for (int i = 0; i < 34; i++) Run("hit Kart Obstacle");
@@ -309,6 +309,8 @@ public class GameTests
         Run("wait 0.2");
         Assert.True(Find("Rival1").GetComponent<Rigidbody>().useGravity);
         Assert.Equal(100, PlayerPrefs.GetInt("TotalCash"));
+        Run("wait 0.5", "hit Rival1 Kart", "wait 2.1");
+        Assert.Equal(100, PlayerPrefs.GetInt("TotalCash"));
     }
 
     [Fact]
@@ -335,6 +337,8 @@ public class GameTests
         Run("enter Kart CheckPoint1", "hit Kart Obstacle", "tap OnButtonRestartLevel", "wait 0.1");
         Assert.Equal("0 / 1", Text("CheckPointsText"));
         Assert.Equal(1, Fill("HealthBar"));
+        Run("wait 6.5");
+        Assert.Equal(TimeController.Instance.levelTime, TimeController.timeToCompleteLevel);
 
         for (int level = 2; level <= 5; level++)
         {
