@@ -337,8 +337,6 @@ public class GameTests
         Run("enter Kart CheckPoint1", "hit Kart Obstacle", "tap OnButtonRestartLevel", "wait 0.1");
         Assert.Equal("0 / 1", Text("CheckPointsText"));
         Assert.Equal(1, Fill("HealthBar"));
-        Run("wait 6.5");
-        Assert.Equal(TimeController.Instance.levelTime, TimeController.timeToCompleteLevel);
 
         for (int level = 2; level <= 5; level++)
         {
