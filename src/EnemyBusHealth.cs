@@ -31,13 +31,13 @@ public class EnemyBusHealth : MonoBehaviour
     {
 		if (col.collider.tag == "PKart" || col.collider.tag == "Traffic" || col.collider.tag == "TrafficEnemy")
         {
-            // Damage is taken at most once per half second, since once is reset by WWait.
+            // Damage is taken at most once per half second, since once is reset by HitCooldown.
             if (once == true)
             {
                 Hit(15);
                 // Levels the vehicle 0.2 seconds after the hit.
                 StartCoroutine("Smothup", .2F);
-                StartCoroutine(WWait());
+                StartCoroutine(HitCooldown());
                 once = false;
             }
 
@@ -61,7 +61,7 @@ public class EnemyBusHealth : MonoBehaviour
             }
         }
     }
-    IEnumerator WWait()
+    IEnumerator HitCooldown()
     {
        
         yield return new WaitForSeconds(.5f);
@@ -81,7 +81,7 @@ public class EnemyBusHealth : MonoBehaviour
             // On the hit that empties the health: stops the route movement, then after two seconds
             // drops the vehicle with gravity and adds 100 cash.
             transform.GetComponent<hoMove>().StopAllCoroutines();
-            StartCoroutine(WWWait());
+            StartCoroutine(DropAndReward());
         }
         
     }
@@ -92,7 +92,7 @@ public class EnemyBusHealth : MonoBehaviour
 
         transform.rotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
     }
-    IEnumerator WWWait()
+    IEnumerator DropAndReward()
     {
         yield return new WaitForSeconds(2f);
         transform.GetComponent<Rigidbody>().useGravity=true;

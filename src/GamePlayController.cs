@@ -76,23 +76,23 @@ public class GamePlayController : MonoBehaviour {
         
         Debug.Log("before :" + percentStars);
         allPanels.transform.GetChild(2).gameObject.SetActive(true);
-        posText.text = "Congratulations!\n Position obtained: " + PositionManager.post;
+        posText.text = "Congratulations!\n Position obtained: " + PositionManager.playerRank;
 
         // First place earns three stars, second two, third one, and lower positions none.
-        if (PositionManager.post == 1)
+        if (PositionManager.playerRank == 1)
         {
             starsEarned.transform.GetChild(0).gameObject.SetActive(true);
             starsEarned.transform.GetChild(1).gameObject.SetActive(true);
             starsEarned.transform.GetChild(2).gameObject.SetActive(true);
         
         }
-        else if (PositionManager.post == 2)
+        else if (PositionManager.playerRank == 2)
         {
             starsEarned.transform.GetChild(0).gameObject.SetActive(true);
             starsEarned.transform.GetChild(1).gameObject.SetActive(true);
            
         }
-        else if (PositionManager.post == 3)
+        else if (PositionManager.playerRank == 3)
         {
             starsEarned.transform.GetChild(0).gameObject.SetActive(true);
             

@@ -8,7 +8,7 @@ public class GamePlayUIController : MonoBehaviour
     int unLockedLvl;
     int carNo;
     int controlNo;
-    int l;
+    int typedChars;
     public static int lvlPoints = 0;
     public static int checkPoints;
     public static int totalCheckPoints;
@@ -181,15 +181,15 @@ public class GamePlayUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads from mission1 while checking the length of st, so both must hold the same text; l is
-    /// not reset here, so a second message continues from the old position.
+    /// Reads from mission1 while checking the length of st, so both must hold the same text;
+    /// typedChars is not reset here, so a second message continues from the old position.
     /// </summary>
     public void missionOne(string st)
     {
-        if (l < st.Length)
+        if (typedChars < st.Length)
         {
-            missionText.text += mission1[l];
-            l++;
+            missionText.text += mission1[typedChars];
+            typedChars++;
         }
         else
         {
@@ -331,7 +331,7 @@ public class GamePlayUIController : MonoBehaviour
             Time.timeScale = 1;
             AllsStaticZero();
 
-            l = 0;
+            typedChars = 0;
         }
     }
 

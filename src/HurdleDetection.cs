@@ -54,7 +54,7 @@ public class HurdleDetection : MonoBehaviour
             // No cooldown: each collision entry costs 3, so 34 hits take health from 100 to below
             // 0.
             Hit(3);
-            StartCoroutine(WWait());
+            StartCoroutine(WaitAfterHit());
 
         }
 
@@ -73,7 +73,7 @@ public class HurdleDetection : MonoBehaviour
     }
 
 
-    IEnumerator WWait()
+    IEnumerator WaitAfterHit()
     {
         yield return new WaitForSeconds(1);
     }

@@ -122,7 +122,7 @@ public class LapManager : MonoBehaviour {
                 {
                     // Only the player-tagged car with rank 1 in PositionManager wins; any other
                     // car finishing first triggers a loss.
-                    if (transform.tag == "PKart" && PositionManager.post == 1)
+                    if (transform.tag == "PKart" && PositionManager.playerRank == 1)
                     {
                         GamePlayUIController.lvlPoints += 200;
                         // Adds 200 to the saved cash total each time this branch runs.

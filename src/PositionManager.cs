@@ -14,7 +14,7 @@ public class PositionManager : MonoBehaviour {
     /// <summary>
     /// Static so LapManager can read the player's rank when it decides between win and loss.
     /// </summary>
-    public static int post = 0;
+    public static int playerRank = 0;
 	// Use this for initialization
 	void Start ()
     {
@@ -26,7 +26,7 @@ public class PositionManager : MonoBehaviour {
     {
         lapText.text = playerLap.CurrentLap.ToString() + " / "+ playerLap.TotalLaps.ToString();
         playerPosText.text = "Pos: " + opponentCars[0].CompareDistanceToOthers(opponentCars).ToString();
-        post = opponentCars[0].CompareDistanceToOthers(opponentCars);
+        playerRank = opponentCars[0].CompareDistanceToOthers(opponentCars);
         E1Pos.text = opponentCars[1].CompareDistanceToOthers(opponentCars).ToString();
         E2Pos.text = opponentCars[2].CompareDistanceToOthers(opponentCars).ToString();
         E3Pos.text = opponentCars[3].CompareDistanceToOthers(opponentCars).ToString();

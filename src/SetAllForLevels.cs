@@ -77,13 +77,13 @@ public class SetAllForLevels : MonoBehaviour {
     }
     public void HoMoveOn()
     {
-        StartCoroutine(HoHo());
+        StartCoroutine(EnableHoMoveAfterDelay());
     }
     /// <summary>
     /// The 1.5 s delay comes before laps and paths are set and hoMove is enabled on every opponent,
     /// inactive ones included.
     /// </summary>
-    IEnumerator HoHo()
+    IEnumerator EnableHoMoveAfterDelay()
     {
         yield return new WaitForSeconds(1.5f);
         GameObject.FindWithTag("GameController2").transform.GetComponent<SpeedSetter>().Starter();
