@@ -22,7 +22,6 @@ public class EnemyBusHealth : MonoBehaviour
     void Update()
     {
 		
-        Image healthImg = GetComponent<Image>();
         // Zeroes roll every frame so the vehicle never stays tipped on its side.
         transform.rotation = Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, 0);
     }
@@ -75,7 +74,7 @@ public class EnemyBusHealth : MonoBehaviour
     public void Hit(int damage)
     {
         health = health - damage;
-        healthBar.fillAmount = (float)health / (float)maxHealth;
+        healthBar.fillAmount = (float)health / maxHealth;
         if (health <= 0 && health + damage > 0)
         {
             // On the hit that empties the health: stops the route movement, then after two seconds

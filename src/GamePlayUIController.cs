@@ -294,7 +294,7 @@ public class GamePlayUIController : MonoBehaviour
     public void ShowInsText(string ins)
     {
 
-        insText.text = ins.ToString();
+        insText.text = ins;
         StartCoroutine(InsWait());
     }
     IEnumerator InsWait()
@@ -309,7 +309,7 @@ public class GamePlayUIController : MonoBehaviour
     /// </summary>
     public void OnButtonNextLevel()
     {
-        if ((lvlNo == 5))
+        if (lvlNo == 5)
         {
             Application.LoadLevel("LevelSelection");
             AllsStaticZero();

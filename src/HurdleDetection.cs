@@ -23,14 +23,13 @@ public class HurdleDetection : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        health = 100;
+        health = maxHealth;
     }
 
     // Update is called once per frame
     void Update()
     {
-        Image img = GetComponent<Image>();
-        healthBar.fillAmount = (float)health / (float)maxHealth;
+        healthBar.fillAmount = (float)health / maxHealth;
 	
 	}
 
