@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, through the scenes that the example host builds and the lines a player types.
-/// The engine's state is static, so each test starts from the host's boot.
+/// Tests of what the game does, played through the scenes that the example host builds and the
+/// lines a player types. The engine's state is static, so each test starts from the host's boot.
 /// </summary>
 public class GameTests
 {
