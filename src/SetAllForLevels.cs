@@ -37,40 +37,40 @@ public class SetAllForLevels : MonoBehaviour {
         if (lvlNo == 1)
         {
             GamePlayUIController.totalCheckPoints = 1;
-            SetVehiclesStartPos(2);
+            ShowOpponents(2);
         }
         if(lvlNo == 2)
         {
             GamePlayUIController.totalCheckPoints = 2;
-            SetVehiclesStartPos(3);
+            ShowOpponents(3);
         }
         if (lvlNo == 3)
         {
             GamePlayUIController.totalCheckPoints = 3;
-            SetVehiclesStartPos(3);
+            ShowOpponents(3);
         }
         if (lvlNo == 4)
         {
             GamePlayUIController.totalCheckPoints = 3;
-            SetVehiclesStartPos(4);
+            ShowOpponents(4);
         }
         if (lvlNo == 5)
         {
             GamePlayUIController.totalCheckPoints =4;
-            SetVehiclesStartPos(5);
+            ShowOpponents(5);
         }
     }
     /// <summary>
-    /// Hides all opponents, then shows the first noOfTrucks; the count must not exceed
+    /// Hides all opponents, then shows the first noOfOpponents; the count must not exceed
     /// allOpponentVehicles.Length.
     /// </summary>
-    void SetVehiclesStartPos(int noOfTrucks)
+    void ShowOpponents(int noOfOpponents)
     {
         for (int i =0;i< allOpponentVehicles.Length; i++)
         {
             allOpponentVehicles[i].gameObject.SetActive(false);
         }
-        for (int i = 0; i < noOfTrucks; i++)
+        for (int i = 0; i < noOfOpponents; i++)
         {
             allOpponentVehicles[i].gameObject.SetActive(true);
         }
